@@ -1,0 +1,17 @@
+using UnityEngine;
+
+[AddComponentMenu("Rendering/SetRenderQueue")]
+
+public class SetRenderQueue : MonoBehaviour
+{
+	[SerializeField]
+	protected int[] m_queues = new int[] { 1800 };
+	protected void Awake()
+	{
+		Material[] mats = GetComponent<Renderer>().materials;
+		for (int i = 0; i < mats.Length && i < m_queues.Length; i++)
+		{
+			mats[i].renderQueue = m_queues[i];
+		}
+	}
+}
