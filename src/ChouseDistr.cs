@@ -1,0 +1,5 @@
+public enum ChouseDistr
+{
+    _Stay,
+    _Destroy
+}
