@@ -33,9 +33,12 @@ public class DangerTests : Play
     [Fact]
     public void SpawnerPutsItsEnemiesAtDistinctPoints()
     {
-        var spawned = Enemies.Where(e => e.transform.position.x == 25).Select(e => e.transform.position.z).ToArray();
-        Assert.Equal(2, spawned.Length);
-        Assert.Equal(2, spawned.Distinct().Count());
+        for (int load = 0; load < 4; load++)
+        {
+            Assert.Equal(3, Enemies.Where(e => e.transform.position.x == 25).Select(e => e.transform.position.z).Distinct().Count());
+            UnityEngine.SceneManagement.SceneManager.LoadScene(1);
+            Do("wait 0.1");
+        }
     }
 
     static RawImage Image(GameObject screamer) => screamer.GetComponentInChildren<RawImage>();

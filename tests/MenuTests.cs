@@ -158,12 +158,12 @@ public class MenuTests : Play
     [Fact]
     public void SettingsChangeTheMouseCrouchVolumesAndLanguage()
     {
-        Do("click Help / Settings", "click ToggleMouseINV", "click ToggleCrouch", "slide SliderMouse 6.5", "wait 0.1");
+        Do("click Help / Settings", "click ToggleMouseINV", "click ToggleCrouch", "slide SliderMouse 6.44", "wait 0.1");
         Assert.True(AllScore._moseInvers);
         Assert.True(CameraFPS._invetmouse);
         Assert.True(AllScore._\u0441rouCtr);
-        Assert.Equal(6.5f, AllScore._moseSpeed);
-        Assert.Equal("6.5", Text("MouseSpeed"));
+        Assert.Equal(6.44f, AllScore._moseSpeed);
+        Assert.Equal("6.4", Text("MouseSpeed"));
         Do("slide SliderMusic -20", "slide SliderSound -10");
         Assert.Equal(-20, Mixer("MusikVol"));
         Assert.Equal(-10, Mixer("SoundEffectVoll"));

@@ -66,8 +66,9 @@ public class SceneryTests : Play
         var fade = Get<RawImage>("FadeImag");
         Do("wait 2");
         Assert.True(fade.color.a < 0.05f);
+        var kept = new[] { "All MENU", "INVENTAR", "MUSIK_LEVEL", "Player" }.Select(Find).ToArray();
         Do("key Escape", "click Main Menu", "wait 0.1", "click New Game", "wait 2.5", "click Continue", "wait 2.5");
-        foreach (var kept in new[] { "All MENU", "INVENTAR", "MUSIK_LEVEL", "Player" })
-            Assert.Single(Engine.Objects, g => g.name == kept);
+        foreach (var original in kept)
+            Assert.Same(original, Assert.Single(Engine.Objects, g => g.name == original.name));
     }
 }

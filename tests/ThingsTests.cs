@@ -93,28 +93,27 @@ public class ThingsTests : Play
         Assert.InRange(Turned("LockedDoor"), 89, 92);
     }
 
+    static void Take(string name)
+    {
+        var thing = Find(name);
+        WalkTo(thing);
+        Do("key E", "wait 0.1");
+        Assert.False(thing);
+    }
+
     [Fact]
     public void ItemsAreTakenWithEAndTheChestShowsItsLockByItsKey()
     {
         WalkTo(Find("Chest"));
         Do("wait 0.1");
         Assert.True(Cursor("Zamok"));
-        var oldKey = Find("OldKey");
-        WalkTo(oldKey);
-        Do("key E", "wait 0.1");
-        Assert.False(oldKey);
+        Take("OldKey");
         Assert.True(InventDoorKeys.keys[3]);
         WalkTo(Find("Chest"));
         Do("wait 0.1");
         Assert.True(Cursor("Hand"));
-        var toy = Find("Toy");
-        WalkTo(toy);
-        Do("key E", "wait 0.1");
-        Assert.False(toy);
-        var flashlight = Find("Flashlight");
-        WalkTo(flashlight);
-        Do("key E", "wait 0.1");
-        Assert.False(flashlight);
+        Take("Toy");
+        Take("Flashlight");
         Assert.Equal(1, WiponThingHave.Fanaric);
     }
 
