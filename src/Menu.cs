@@ -226,6 +226,11 @@ public class Menu : MonoBehaviour
         _startMenuConvas.enabled = true;
         Cursor.visible = true;
         SceneManager.LoadScene(0);
+        FPSCharControlerPlayer._playerdead = false;
+        if (_fpschar != null)
+        {
+            _fpschar.OnPL();
+        }
 
         _timing = 1;
     }

@@ -31,6 +31,17 @@ public class DangerTests : Play
     }
 
     [Fact]
+    public void MainMenuAfterTheGameOverLeadsToAPlayableGame()
+    {
+        WalkTo(Enemies.First(e => Math.Abs(e.transform.position.z) > 10), 1.5f);
+        Do("wait 1");
+        Assert.True(Shown("GAME_OVER"));
+        Do("click Main Menu", "wait 0.1", "click Load Game", "wait 2.5", "key W 0.5");
+        Assert.False(FPSCharControlerPlayer._playerdead);
+        Assert.Equal(2, Vector3.Distance(Vector3.zero, Player.transform.position), 1);
+    }
+
+    [Fact]
     public void SpawnerPutsItsEnemiesAtDistinctPoints()
     {
         for (int load = 0; load < 4; load++)

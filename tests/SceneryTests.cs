@@ -70,5 +70,7 @@ public class SceneryTests : Play
         Do("key Escape", "click Main Menu", "wait 0.1", "click New Game", "wait 2.5", "click Continue", "wait 2.5");
         foreach (var original in kept)
             Assert.Same(original, Assert.Single(Engine.Objects, g => g.name == original.name));
+        Do("key W 0.5");
+        Assert.Equal(2, Vector3.Distance(Vector3.zero, Player.transform.position), 1);
     }
 }
