@@ -28,6 +28,8 @@ public class MenuTests : Play
         Assert.True(Cursor.visible);
         Assert.Equal("New Game", Text("New Game"));
         Assert.Equal("Download the Game", Text("Load Game"));
+        Do("wait 3");
+        Assert.True(Get<UnityEngine.UI.RawImage>("FadeImag").color.a < 0.01f);
     }
 
     [Fact]
