@@ -60,6 +60,7 @@ public class Menu : MonoBehaviour
         _startMenuConvas = GameObject.Find("All MENU/START_MENU").GetComponent<Canvas>();
         _mouseinvertToggle = GameObject.Find("ToggleMouseINV").GetComponent<Toggle>();
         _croC = GameObject.Find("ToggleCrouch").GetComponent<Toggle>();
+        GameObject.Find("SliderMouse").GetComponent<Slider>().value = AllScore._moseSpeed;
 
         if (AllScore._moseInvers == true)
         {

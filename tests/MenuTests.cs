@@ -101,18 +101,20 @@ public class MenuTests : Play
     [Fact]
     public void EnteringTheLevelSavesAndTheNextStartReadsItBack()
     {
-        Do("click Help / Settings", "click ToggleMouseINV", "click Close");
+        Do("click Help / Settings", "click ToggleMouseINV", "slide SliderMouse 6.5", "click Close");
         Assert.False(File.Exists(SaveFile));
         EnterLevel();
         var saved = Saved;
         Assert.Equal(1, saved.s_levelName);
         Assert.Equal(2, saved.LangSell);
         Assert.True(saved.s_mouseinvert);
-        Assert.Equal(4, saved.s_mouseSpeed);
+        Assert.Equal(6.5f, saved.s_mouseSpeed);
         Fresh();
         Assert.Equal(1, AllScore._LevelIndex);
         Assert.True(Get<UnityEngine.UI.Toggle>("ToggleMouseINV").isOn);
         Assert.True(CameraFPS._invetmouse);
+        Do("click Load Game", "wait 2.5", "mouse 10 0");
+        Assert.Equal(0.906f, Player.transform.forward.x, 3); // turned 65°, not 40°
     }
 
     [Fact]
