@@ -15,13 +15,14 @@ public class SceneryTests : Play
         return (forward.x * to.x + forward.y * to.y + forward.z * to.z) / to.magnitude > 0.99f;
     }
 
-    static int LitFrames()
+    static int LitFrames(string name)
     {
+        var lamp = Get<LampMercanie>(name);
         int lit = 0;
         for (int i = 0; i < 200; i++)
         {
             Do("wait 0.02");
-            if (Find("PointLight").activeSelf && Find("LampColor").activeSelf) lit++;
+            if (lamp.Point_Lite.activeSelf && lamp._lampcolor.activeSelf) lit++;
         }
         return lit;
     }
@@ -29,9 +30,8 @@ public class SceneryTests : Play
     [Fact]
     public void LampsFlickerAndThingsFaceTheirTargets()
     {
-        Assert.InRange(LitFrames(), 150, 199);
-        Get<LampMercanie>("Lamp").revers = true;
-        Assert.InRange(LitFrames(), 1, 50);
+        Assert.InRange(LitFrames("Lamp"), 150, 199);
+        Assert.InRange(LitFrames("ReversedLamp"), 1, 50);
         Assert.True(Find("CeilingLight").activeSelf);
         Assert.True(Faces(Find("Cuckoo"), Find("Clock").transform.position));
         Assert.True(Faces(Find("Portrait"), Find("Golova").transform.position));
