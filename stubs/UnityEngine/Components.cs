@@ -46,6 +46,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
+        public bool loop;
         List<(AudioClip clip, float start, bool oneShot)> sounds = new List<(AudioClip, float, bool)>();
 
         internal override Component Copy()
@@ -55,8 +56,8 @@ namespace UnityEngine
             return copy;
         }
 
-        /// <summary>The clips that are still within their length.</summary>
-        public IEnumerable<AudioClip> Playing => sounds.Where(s => Engine.realTime < s.start + s.clip.length).Select(s => s.clip);
+        /// <summary>The clips that are still within their length; the clip of Play for good while it loops.</summary>
+        public IEnumerable<AudioClip> Playing => sounds.Where(s => (loop && !s.oneShot) || Engine.realTime < s.start + s.clip.length).Select(s => s.clip);
         public bool isPlaying => Playing.Any();
 
         public void Play()
