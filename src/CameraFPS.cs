@@ -19,8 +19,8 @@ public class CameraFPS : MonoBehaviour
     void Start()
     {
         cam = Camera.main;
-        camFinel = new Vector3(cam.transform.rotation.x, 0, 0);
-        _Playerfinal = new Vector3(0, transform.rotation.y, 0);
+        camFinel = new Vector3(Mathf.DeltaAngle(0, cam.transform.localEulerAngles.x), 0, 0);
+        _Playerfinal = new Vector3(0, transform.localEulerAngles.y, 0);
     }
 
     void Update()

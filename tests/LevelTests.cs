@@ -39,6 +39,18 @@ public class LevelTests : Play
     }
 
     [Fact]
+    public void ThePlayerKeepsTheTurnAndTiltItIsPlacedWith()
+    {
+        Do("click New Game", "wait 2.5", "click Continue");
+        while (Player == null) Do("wait 0.02");
+        Player.transform.localEulerAngles = new Vector3(0, 90, 0);
+        Camera.main.transform.localEulerAngles = new Vector3(-10, 0, 0);
+        Do("wait 0.02");
+        Assert.Equal(1, Player.transform.forward.x, 3);
+        Assert.Equal(-10, Pitch, 1);
+    }
+
+    [Fact]
     public void CrouchOnCAndInvertedMouseWhenSet()
     {
         AllScore._\u0441rouCtr = true;

@@ -118,6 +118,11 @@ namespace UnityEngine
     {
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp(t, 0, 1);
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
+        public static float DeltaAngle(float current, float target)
+        {
+            float d = ((target - current) % 360 + 360) % 360;
+            return d > 180 ? d - 360 : d;
+        }
     }
 
     public struct Color

@@ -235,10 +235,18 @@ namespace UnityEngine
             set => localRotation = _parent is null ? value : Quaternion.Inverse(_parent.rotation) * value;
         }
 
+        /// <summary>Unity's order (around z, then x, then y), each angle within 0..360.</summary>
         public Vector3 localEulerAngles
         {
+            get
+            {
+                Vector3 f = localRotation * Vector3.forward, r = localRotation * Vector3.right, u = localRotation * Vector3.up;
+                return new Vector3(Degrees(Math.Asin(Mathf.Clamp(-f.y, -1, 1))), Degrees(Math.Atan2(f.x, f.z)), Degrees(Math.Atan2(r.y, u.y)));
+            }
             set => localRotation = Quaternion.Euler(value);
         }
+
+        static float Degrees(double radians) => ((float)(radians * 180 / Math.PI) + 360) % 360;
 
         public Vector3 forward => rotation * Vector3.forward;
 
