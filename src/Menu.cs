@@ -105,7 +105,7 @@ public class Menu : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.Escape)) // клавиша выхода из больной игры в меню
         {
-            if (_scene.buildIndex != 0 && _gameOverConvas.enabled == false)
+            if (_scene.buildIndex != 0 && _gameOverConvas.enabled == false && _gameEndConvas.enabled == false)
             {
                 m_isPause = !m_isPause;
                 if (_fpschar == null)

@@ -159,8 +159,9 @@ public class ZadanieLevel : MonoBehaviour
                 Secundum();
             }
         }
-        else //если уровни закончилась
+        else if (_levelPlus == false) //если уровни закончилась
         {
+            _levelPlus = true;
             _faiding.FadeDark(1f);
             Invoke("GameAllEnd", 3f);
         }
@@ -219,6 +220,7 @@ public class ZadanieLevel : MonoBehaviour
 
         SpreadKey(_keyZNTime[tmt]);
         EnemySpounNight(_enemTime[tmt]);
+        KeyRoomRest();
         _startCecundum = true;
         _camfps.enabled = true;
     }

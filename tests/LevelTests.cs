@@ -120,6 +120,7 @@ public class LevelTests : Play
         Assert.False(FPSCharControlerPlayer._playerdead);
         Assert.Equal("0/2", Text("KeyRecd_Text"));
         Assert.StartsWith("59:", Text("Timer_Text"));
+        Assert.Equal(2, GameObject.FindGameObjectsWithTag("Key Room").Length);
         Do("key W 1");
         Assert.Equal(4, Vector3.Distance(Vector3.zero, Player.transform.position), 1);
     }
@@ -139,5 +140,8 @@ public class LevelTests : Play
         Do("wait 0.2");
         Assert.True(Shown("GAME_END"));
         Assert.True(Get<Fading2V>("FadeImag")._feiding);
+        Do("key Escape", "wait 0.1", "key Escape", "wait 1");
+        Assert.True(Shown("GAME_END"));
+        Assert.Equal(0, Time.timeScale);
     }
 }
