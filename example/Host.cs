@@ -101,7 +101,7 @@ public static class Host
             if (lines.Length > 0) s.Append($"[{canvas.name}]\n{lines}");
         }
         var cam = Camera.main;
-        if (cam != null)
+        if (cam != null && cam.transform.parent != null)
         {
             var (yaw, pitch) = Angles(cam.transform.forward);
             var player = cam.transform.parent;
