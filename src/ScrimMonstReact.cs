@@ -22,9 +22,9 @@ public class ScrimMonstReact : MonoBehaviour
 
     void Update()
     {
-        _plaerDistanse = Vector3.Distance(transform.position, _player.transform.position);
+        _plaerDistanse = Vector3.Distance(transform.position, _player.position);
 
-        if (_plaerDistanse <= 1.5f)
+        if (_plaerDistanse <= _mdistans)
         {
             Destroy(gameObject);
         }
