@@ -51,7 +51,7 @@ public class KeyDoor : MonoBehaviour {
             if (Input.GetKeyDown(KeyCode.E))
             {
                 InventDoorKeys.keys[keyIndex] = true;
-                Destroy(KeyObj.gameObject);
+                Destroy(KeyObj);
             }
         }
     }

@@ -171,7 +171,6 @@ public class ZadanieLevel : MonoBehaviour
     {
         int numPoint = _keySpounPoint.Length;
         _sppointacup = new bool[numPoint];
-        GameObject _keySpoun = GameObject.Find("KeyNight");
         GameObject[] _keycharl = GameObject.FindGameObjectsWithTag("KeyNight");
         int cont = _keycharl.Length;
         do
@@ -253,7 +252,7 @@ public class ZadanieLevel : MonoBehaviour
             GameObject _point = _spEnemyPoint[randpoint];
             if (_spEnemBool[randpoint] == false)
             {
-                Transform _enemyprrfab = Instantiate(_prefEnemy,
+                Instantiate(_prefEnemy,
                    _point.transform.position, _point.transform.rotation);
 
                 _spEnemBool[randpoint] = true;
